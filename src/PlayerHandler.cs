@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.Scripts.Movement;
 
 /// <summary>
 /// Holds race state: score, timer, win and crash handling, and the chosen plane and level.
