@@ -111,8 +111,6 @@ public class Host {
 				g.SendMessage("Update");
 			}
 		}
-		Input.touches = new Touch[0];
-		Input.keyDown = KeyCode.None;
 		string next = Application.levelToLoad;
 		Application.levelToLoad = null;
 		if (next != null) {
