@@ -29,7 +29,7 @@ public class CompletedScript : MonoBehaviour {
 		}
 		if (Input.touches.Length > 0){
 			// A share whose ShareButton call returned false is retried each frame with a touch;
-			// only success sets Unlocked.
+			// only success, first or retried, sets Unlocked.
 			if (isShare){
 				if (ic.ShareButton()){
 					isShare = false;
@@ -52,6 +52,9 @@ public class CompletedScript : MonoBehaviour {
 					if (Input.GetTouch(i).phase == TouchPhase.Began){
 						if (!ic.ShareButton()){
 							isShare = true;
+						}
+						else {
+							PlayerPrefs.SetInt("Unlocked",1);
 						}
 					}
 				}

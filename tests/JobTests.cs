@@ -159,11 +159,16 @@ public class JobTests : HostTest {
 	}
 
 	[Fact]
-	public void ShareIsAskedAgainOnLaterTouchesAndOnlySuccessUnlocks() {
+	public void ShareIsAskedAgainOnLaterTouchesAndAnySuccessUnlocks() {
 		Run("load MainMenu", "load endScene", "tap Share", "tap LevelText");
 		Assert.Equal(0, PlayerPrefs.GetInt("Unlocked"));
 		Get<InteractiveConsole>("InteractiveConsole").shareSucceeds = true;
 		Run("tap LevelText");
+		Assert.Equal(1, PlayerPrefs.GetInt("Unlocked"));
+		PlayerPrefs.SetInt("Unlocked", 0);
+		Run("load endScene");
+		Get<InteractiveConsole>("InteractiveConsole").shareSucceeds = true;
+		Run("tap Share");
 		Assert.Equal(1, PlayerPrefs.GetInt("Unlocked"));
 	}
 }
