@@ -166,8 +166,6 @@ public class JobTests : HostTest {
 		Run("tap LevelText");
 		Assert.Equal(1, PlayerPrefs.GetInt("Unlocked"));
 		PlayerPrefs.SetInt("Unlocked", 0);
-		Run("load endScene");
-		Get<InteractiveConsole>("InteractiveConsole").shareSucceeds = true;
 		Run("tap Share");
 		Assert.Equal(1, PlayerPrefs.GetInt("Unlocked"));
 	}
