@@ -27,22 +27,22 @@ public PlayerHandler playerHandler;
 
 		// Integer division sets button size to one fifteenth of screen width, e.g. width 1500
 		// gives 100 px.
-		float i = Screen.width/15;
+		float buttonSize = Screen.width/15;
 
 		// accButton
-		accButton.pixelInset = new Rect (0, 0, i, i);
+		accButton.pixelInset = new Rect (0, 0, buttonSize, buttonSize);
 		accButton.transform.localPosition = new Vector3 (0.05f, 0.05f, 0.0f);
 
 		// leftButton
-		leftButton.pixelInset = new Rect (-3*i - 30, 0, i, i);
+		leftButton.pixelInset = new Rect (-3*buttonSize - 30, 0, buttonSize, buttonSize);
 		leftButton.transform.localPosition = new Vector3 (0.95f, 0.05f, 0.0f);
 
 		// rightButton
-		rightButton.pixelInset = new Rect (-2*i - 15 , 0, i, i);
+		rightButton.pixelInset = new Rect (-2*buttonSize - 15 , 0, buttonSize, buttonSize);
 		rightButton.transform.localPosition = new Vector3 (0.95f, 0.05f, 0.0f);
 		
 		// inversButton
-		inversButton.pixelInset = new Rect (-i , 0, i, i);
+		inversButton.pixelInset = new Rect (-buttonSize , 0, buttonSize, buttonSize);
 		inversButton.transform.localPosition = new Vector3 (0.95f, 0.05f, 0.0f);
 
 		isLeft = false;
