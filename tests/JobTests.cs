@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// One test for each job of the job list, in its order.
+// One test for each thing the game does, from the first launch to sharing a result, in that order.
 public class JobTests : HostTest {
 	[Fact]
 	public void FirstLaunchSavesDefaultsPlayOpensSelectorEscapeQuits() {

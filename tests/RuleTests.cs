@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules and error paths the jobs rest on.
+// The rules and error paths that the game's features rest on.
 public class RuleTests : HostTest {
 	[Fact]
 	public void ALaterStartWipesNothing() {
